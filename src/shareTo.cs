@@ -1,0 +1,26 @@
+using UnityEngine;
+
+public class shareTo : MonoBehaviour {
+
+	// Use this for initialization
+	void Start () {
+	
+	}
+	
+	// Update is called once per frame
+	void Update () {
+	
+	}
+	/// <summary>
+	/// The store URL is percent-encoded so it survives as a single parameter.
+	/// </summary>
+	public void toFb(){
+		string tweetText = @"https://www.facebook.com/sharer/sharer.php?u=https%3A%2F%2Fplay.google.com%2Fstore%2Fapps%2Fdetails%3Fid%3Dcom.lanrania.duterteshootinggame";
+		Application.OpenURL(tweetText);
+	}
+	public void toTwitter(){
+		// Posts the encoded store link as the status text.
+		string tweetText = @"http://twitter.com/home?status=https%3A%2F%2Fplay.google.com%2Fstore%2Fapps%2Fdetails%3Fid%3Dcom.lanrania.duterteshootinggame";
+		Application.OpenURL(tweetText);
+	}
+}
