@@ -9,7 +9,7 @@ using UnityEngine;
 /// </summary>
 public static class Program {
 	public static void Main (string[] args) {
-		Play (args.Length > 0 ? float.Parse (args[0], CultureInfo.InvariantCulture) : 600f);
+		Play (args.Length > 0 ? float.Parse (args[0], CultureInfo.InvariantCulture) : 660f);
 	}
 
 	public static IngameScene Play (float seconds) {
