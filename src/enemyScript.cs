@@ -58,14 +58,14 @@ public class enemyScript : MonoBehaviour {
 		speed = new Vector2 (-movespeed*Time.smoothDeltaTime*100, 0);
 		rigidbody2D.velocity = Vector2.zero;
 		rigidbody2D.AddForce (speed);
-		// This block runs on every frame while dead, so enemyDie is queued again each frame until
-		// the destroy lands. x keeps the cry to one play.
+		// This block runs on every frame while dead; x keeps enemyDie to one call and the cry to
+		// one play.
 		if (health <= 0) {
 			anim.SetInteger ("life", 0);
 			this.collider2D.enabled = false;
-			Invoke ("enemyDie", 1f);
 			speed = new Vector2 (0*Time.smoothDeltaTime*100, 0);
 			if(x==1){
+				Invoke ("enemyDie", 1f);
 				audios.PlayOneShot (ouch);
 				x++;
 			}

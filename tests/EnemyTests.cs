@@ -92,7 +92,8 @@ public class EnemyTests : SceneTest {
 		Engine.Run (0.9f);
 		Assert.Equal (0, player.coin);
 		Assert.NotNull (GameObject.Find ("DrugLord(Clone)"));
-		Engine.Run (0.2f);
+		// One long frame reaches the end of the death second: the enemy still pays once.
+		Engine.Step (0.2f);
 		Assert.Null (GameObject.Find ("DrugLord(Clone)"));
 		Engine.Run (2f);
 		Assert.Equal (10, player.coin);

@@ -88,7 +88,7 @@ namespace UnityEngine {
 			}
 			foreach (Invocation invocation in invocations.Where (i => i.due <= Time.time).OrderBy (i => i.due).ToList ()) {
 				invocations.Remove (invocation);
-				if (invocation.method != null && !Gone (invocation.target.gameObject)) {
+				if (invocation.method != null && !invocation.target.gameObject.destroyed) {
 					Run (invocation.target, invocation.method, null);
 				}
 			}
