@@ -336,14 +336,14 @@ public class PlayerScript : MonoBehaviour {
 
 
 	/// <summary>
-	/// Enemy contact costs 20 only while the object in the enemy field has health left; that field
-	/// is checked, not col. Stones and enemy bullets cost 35 and are matched by clone name.
+	/// Enemy contact costs 20 only while the touching enemy has health left. Stones and enemy
+	/// bullets cost 35 and are matched by clone name.
 	/// Example: 100 → 80 gives a fill of 0.8.
 	/// </summary>
 	void OnCollisionEnter2D(Collision2D col){
 		if (col.gameObject.tag == "Enemy") {
 
-			if (enemy.GetComponent<enemyScript>().health>0){
+			if (col.gameObject.GetComponent<enemyScript>().health>0){
 				cur_health -= 20;
 				float calc_health = cur_health / max_health;
 				healthBar.fillAmount = calc_health;

@@ -54,8 +54,8 @@ public class enemyScript : MonoBehaviour {
 	void Update () {
 		// Velocity is zeroed and a new force is added every frame, so the push never builds up.
 		// Negative movespeed moves right. For example, movespeed 10 at 0.016 s gives a force of
-		// -16.
-		speed = new Vector2 (-movespeed*Time.smoothDeltaTime*100, 0);
+		// -16. A dead enemy gets no push.
+		speed = new Vector2 (health > 0 ? -movespeed*Time.smoothDeltaTime*100 : 0, 0);
 		rigidbody2D.velocity = Vector2.zero;
 		rigidbody2D.AddForce (speed);
 		// This block runs on every frame while dead; x keeps enemyDie to one call and the cry to
