@@ -532,6 +532,11 @@ public class PlayerScript : MonoBehaviour {
 		}
 	}
 
+	// Each load of the scene requests a new interstitial, so this one is released with the player.
+	void OnDestroy () {
+		this.interstitial.Destroy ();
+	}
+
 	#region Banner callback handlers
 	
 	/// <summary>

@@ -1,6 +1,6 @@
 // Stand-in for Google's mobile ads plug-in for Unity (GoogleMobileAds.Api), which can't be had here:
 // no network and no real ad. LoadAd keeps the request, marks the ad loaded and raises AdLoaded;
-// Show raises AdOpened. Only the members that PlayerScript uses.
+// Show raises AdOpened; Destroy releases the ad. Only the members that PlayerScript uses.
 using System;
 using System.Collections.Generic;
 
@@ -44,7 +44,7 @@ namespace GoogleMobileAds.Api {
 		public event EventHandler<EventArgs> AdLoaded, AdOpened, AdClosing, AdClosed, AdLeftApplication;
 		public event EventHandler<AdFailedToLoadEventArgs> AdFailedToLoad;
 		// Not the plug-in's: the request last loaded.
-		public AdRequest request { get; private set; }
+		public AdRequest request { get; protected set; }
 
 		public void LoadAd (AdRequest request) {
 			this.request = request;
@@ -75,6 +75,10 @@ namespace GoogleMobileAds.Api {
 		public void Show () {
 			shownCount++;
 			Opened ();
+		}
+
+		public void Destroy () {
+			request = null;
 		}
 
 		public void SetInAppPurchaseHandler (GoogleMobileAdsDemoHandler handler) {
