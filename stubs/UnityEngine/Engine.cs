@@ -88,7 +88,7 @@ namespace UnityEngine {
 			}
 			foreach (Invocation invocation in invocations.Where (i => i.due <= Time.time).OrderBy (i => i.due).ToList ()) {
 				invocations.Remove (invocation);
-				if (invocation.method != null && !invocation.target.gameObject.destroyed) {
+				if (invocation.method != null) {
 					Run (invocation.target, invocation.method, null);
 				}
 			}
