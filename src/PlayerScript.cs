@@ -345,23 +345,20 @@ public class PlayerScript : MonoBehaviour {
 
 			if (col.gameObject.GetComponent<enemyScript>().health>0){
 				cur_health -= 20;
-				float calc_health = cur_health / max_health;
-				healthBar.fillAmount = calc_health;
+				healthBar.fillAmount = cur_health / max_health;
 			}
 
 
 		}else if(col.gameObject.name == "Stone(Clone)"){
 
 			cur_health -= 35;
-			float calc_health = cur_health / max_health;
-			healthBar.fillAmount = calc_health;
+			healthBar.fillAmount = cur_health / max_health;
 		}
 
 		else if(col.gameObject.name == "bulletManObj(Clone)"){
 			
 			cur_health -= 35;
-			float calc_health = cur_health / max_health;
-			healthBar.fillAmount = calc_health;
+			healthBar.fillAmount = cur_health / max_health;
 		}
 
 

@@ -13,9 +13,8 @@ public class ingame : MonoBehaviour {
 	}
 	public void onclick(){
 			// Share link for the store page. The target URL is appended to the sharer unencoded.
-			string tweetText = @"https://www.facebook.com/sharer/sharer.php?u=" +
-			                   "https://play.google.com/store/apps/details?id=com.lanrania.duterteshootinggame";
-			Application.OpenURL(tweetText);
+			Application.OpenURL(@"https://www.facebook.com/sharer/sharer.php?u=" +
+			                    "https://play.google.com/store/apps/details?id=com.lanrania.duterteshootinggame");
 	}
 	public void onclick2(){
 		// Loads the scene named "Backup", which must be in the build settings.

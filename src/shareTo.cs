@@ -15,12 +15,10 @@ public class shareTo : MonoBehaviour {
 	/// The store URL is percent-encoded so it survives as a single parameter.
 	/// </summary>
 	public void toFb(){
-		string tweetText = @"https://www.facebook.com/sharer/sharer.php?u=https%3A%2F%2Fplay.google.com%2Fstore%2Fapps%2Fdetails%3Fid%3Dcom.lanrania.duterteshootinggame";
-		Application.OpenURL(tweetText);
+		Application.OpenURL(@"https://www.facebook.com/sharer/sharer.php?u=https%3A%2F%2Fplay.google.com%2Fstore%2Fapps%2Fdetails%3Fid%3Dcom.lanrania.duterteshootinggame");
 	}
 	public void toTwitter(){
 		// Posts the encoded store link as the status text.
-		string tweetText = @"http://twitter.com/home?status=https%3A%2F%2Fplay.google.com%2Fstore%2Fapps%2Fdetails%3Fid%3Dcom.lanrania.duterteshootinggame";
-		Application.OpenURL(tweetText);
+		Application.OpenURL(@"http://twitter.com/home?status=https%3A%2F%2Fplay.google.com%2Fstore%2Fapps%2Fdetails%3Fid%3Dcom.lanrania.duterteshootinggame");
 	}
 }
