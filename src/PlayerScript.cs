@@ -456,11 +456,11 @@ public class PlayerScript : MonoBehaviour {
 
 	private void RequestBanner()
 	{
-		string ADAPP_ID = "ca-app-pub-0000000000000000/0000000000";
+		string ADUNIT_ID = "ca-app-pub-0000000000000000/0000000000";
 
 
 		// Create a smart banner at the top of the screen.
-		this.bannerView = new BannerView(ADAPP_ID, AdSize.SmartBanner, AdPosition.Top);
+		this.bannerView = new BannerView(ADUNIT_ID, AdSize.SmartBanner, AdPosition.Top);
 		// Register for ad events.
 		this.bannerView.AdLoaded += this.HandleAdLoaded;
 		this.bannerView.AdFailedToLoad += this.HandleAdFailedToLoad;
