@@ -19,7 +19,7 @@ public class spawnCamera : MonoBehaviour {
 		if (col.name == "Player") {
 			// Places cam2 one 17-unit step past the current offset. For example, on the first
 			// entry x becomes 17.
-			cam2.transform.position=new Vector3(newpos.x+17,0.51f,-10);
+			cam2.transform.position=new Vector3(newpos.x+17,newpos.y,newpos.z);
 		}
 	}
 	void OnTriggerExit2D(Collider2D col){

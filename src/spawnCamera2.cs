@@ -19,7 +19,7 @@ public class spawnCamera2 : MonoBehaviour {
 	void OnTriggerEnter2D(Collider2D col){
 		if (col.name == "Player") {
 			// The offset is 34, two 17-unit steps ahead, so cam1 alternates with cam2.
-			cam1.transform.position=new Vector3(newpos.x+34,0.51f,-10);
+			cam1.transform.position=new Vector3(newpos.x+34,newpos.y,newpos.z);
 		}
 	}
 	void OnTriggerExit2D(Collider2D col){
